@@ -100,12 +100,13 @@ namespace NavObjectSplitter
                         NavObject navObject = new NavObject(objectText.ToString(), Config, metadataOnly);
                         navObject.Filename = Filename;
                         objectText = new StringBuilder(65535);
-                        objectText.AppendLine(line);
+                        objectText.Append(line).Append("\r\n");
                         CurrentPosition = stream.Position;
                         return navObject;
                     }
                 }
-                objectText.AppendLine(line);
+                // NAV object text ends its lines with CRLF, whatever the platform's line break.
+                objectText.Append(line).Append("\r\n");
 
                 // If none of the first 100 lines matches an object pattern, the file is treated as
                 // unparsable, and up to 250 characters are shown in the error.

@@ -568,12 +568,18 @@ namespace NavObjectSplitter
 		{
 			//Recursive create dest directory
 			string[] dirElements = directory.Split(Path.DirectorySeparatorChar);
-			string curDir = String.Empty;
+			// Starts at the root, so an absolute path stays absolute once split; "" has no root.
+			string curDir = directory.Length > 0 ? Path.GetPathRoot(directory) : String.Empty;
 
 			DestinationDirectoryNotExistEventArgs e = new DestinationDirectoryNotExistEventArgs();
 
 			foreach (String element in dirElements)
 			{
+				// The root's empty part, a doubled or trailing separator and a bare file name's "" add nothing.
+				if (element.Length == 0)
+				{
+					continue;
+				}
 				curDir = Path.Combine(curDir, element);
 				// Path.Combine("", "C:") yields "C:", which means the current folder on that
 				// drive, so a separator is added to root it.
