@@ -386,8 +386,8 @@ namespace NavObjectSplitter
 				//read the content of the NAV Object file
 				if (this.SortJoinedObjects)
 				{
-					//Create the object reader
-					ObjectReader objectReader = new ObjectReader(this.Configuration, true);
+					//Create the object reader, keeping each object's text for the write phase
+					ObjectReader objectReader = new ObjectReader(this.Configuration, false);
 					objectReader.Open(file.FullName);
 
 					//read next object
@@ -440,8 +440,9 @@ namespace NavObjectSplitter
 				if (DelegateProgress != null)
 				{
 					// The counter restarts at zero so the write phase reports its own 0 to 100
-					// percent over the same number of files.
+					// percent over the listed entries: files, or objects when sorted.
 					progressEventArgs.CurrentFileNumber = 0;
+					progressEventArgs.NumberOfFiles = sortedObjectList.Count;
 					progressEventArgs.CurrentPercent = 0;
 					progressEventArgs.ProgressState = ProgressState.Working;
 					DelegateProgress(this, progressEventArgs);
@@ -475,23 +476,28 @@ namespace NavObjectSplitter
 						//foreach NavObject in the sortedNavObjectList, do the following:
 						foreach (NavObject sortedNavObject in sortedObjectList)
 						{
-							//Open the Reader for the current NAV Object
-							ObjectReader navObjectReader = new ObjectReader(this.Configuration, false);
-							// The writer re-reads each listed file in full. With sorting, a file
-							// holding several objects appears once per object and is written that
-							// many times.
-							navObjectReader.Open(sortedNavObject.Filename);
-
-							//read next object
-							NavObject navObject = null;
-							while ((navObject = navObjectReader.ReadNextObject()) != null)
+							// With sorting, each entry is one object that already holds its text.
+							if (this.SortJoinedObjects)
 							{
-								//write the NAV Object file
-								navObjectWriter.WriteObject(navObject);
+								navObjectWriter.WriteObject(sortedNavObject);
 							}
+							else
+							{
+								//Open the Reader for the current NAV Object; the entry stands for the whole file
+								ObjectReader navObjectReader = new ObjectReader(this.Configuration, false);
+								navObjectReader.Open(sortedNavObject.Filename);
 
-							//close the object reader
-							navObjectReader.Close();
+								//read next object
+								NavObject navObject = null;
+								while ((navObject = navObjectReader.ReadNextObject()) != null)
+								{
+									//write the NAV Object file
+									navObjectWriter.WriteObject(navObject);
+								}
+
+								//close the object reader
+								navObjectReader.Close();
+							}
 
 							if (DelegateProgress != null)
 							{
