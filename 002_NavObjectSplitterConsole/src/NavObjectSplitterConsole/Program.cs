@@ -136,7 +136,7 @@ namespace NavObjectSplitterConsole
             process.FileNamingTemplate = commandLine[namingName].Value;
             // A switch is true only when it appeared on the command line. Without -overwrite,
             // every existing file goes through myExists.
-            process.OverwriteType = ((CLParserSwitch)commandLine[overwriteName]).Value ? OverwriteType.Always : OverwriteType.Never;
+            process.OverwriteType = ((CLParserSwitch)commandLine[overwriteName]).Value ? OverwriteType.Always : OverwriteType.Unspecified;
 
             // Start process
             process.Split();
@@ -161,7 +161,7 @@ namespace NavObjectSplitterConsole
             process.Destination = commandLine[destinationName].Value;
             // The naming template is passed for Join as well, with the same default as for Split.
             process.FileNamingTemplate = commandLine[namingName].Value;
-            process.OverwriteType = ((CLParserSwitch)commandLine[overwriteName]).Value ? OverwriteType.Always : OverwriteType.Never;
+            process.OverwriteType = ((CLParserSwitch)commandLine[overwriteName]).Value ? OverwriteType.Always : OverwriteType.Unspecified;
             process.SortJoinedObjects = ((CLParserSwitch)commandLine[sortJoinedName]).Value;
 
             // Start process
@@ -213,9 +213,8 @@ namespace NavObjectSplitterConsole
         {
             string inputLine = "";
 
-            // Never serves as the "no answer yet" marker for the loop below. For that reason no
-            // answer maps to Never: the "never" key yields AllwaysNo.
-            e.Overwrite = OverwriteType.Never;
+            // Unspecified serves as the "no answer yet" marker for the loop below.
+            e.Overwrite = OverwriteType.Unspecified;
 
             // Create question
             string s = String.Format(Resource.DestinationExists + " ", Path.GetFileName(e.DestinationFile));
@@ -237,7 +236,7 @@ namespace NavObjectSplitterConsole
 
             // The loop repeats until one of the four answer keys is entered. Any other input asks
             // again without a new prompt.
-            while (e.Overwrite == OverwriteType.Never)
+            while (e.Overwrite == OverwriteType.Unspecified)
             {
                 inputLine = Console.ReadLine();
                 if(inputLine != null)
@@ -245,11 +244,11 @@ namespace NavObjectSplitterConsole
                     inputLine = inputLine.ToLowerInvariant();
                     if (inputLine.Equals(Resource.KeyYes, System.StringComparison.InvariantCultureIgnoreCase))
                     {
-                        e.Overwrite = OverwriteType.Once;
+                        e.Overwrite = OverwriteType.Yes;
                     }
                     else if (inputLine.Equals(Resource.KeyNo, System.StringComparison.InvariantCultureIgnoreCase))
                     {
-                        e.Overwrite = OverwriteType.OnceNo;
+                        e.Overwrite = OverwriteType.No;
                     }
                     else if (inputLine.Equals(Resource.KeyAlways, System.StringComparison.InvariantCultureIgnoreCase))
                     {
@@ -257,7 +256,7 @@ namespace NavObjectSplitterConsole
                     }
                     else if (inputLine.Equals(Resource.KeyNever, System.StringComparison.InvariantCultureIgnoreCase))
                     {
-                        e.Overwrite = OverwriteType.AllwaysNo;
+                        e.Overwrite = OverwriteType.Never;
                     }
                 }
             }
