@@ -79,7 +79,7 @@ namespace WinNavObjectSplitter
 			if (e.CurrentFileNumber == 0)
 			{
 				toolStripStatusLabel.Text = e.ProgressState == NavObjectSplitter.ProgressState.Working ? Resources.Working : Resources.Preparing;
-				if (e.ProgressState == NavObjectSplitter.ProgressState.Preparation)
+				if (e.ProgressState == NavObjectSplitter.ProgressState.Preparing)
 				{
 					if (Windows7Integration.RunningOnWin7)
 					{
@@ -114,21 +114,21 @@ namespace WinNavObjectSplitter
 
 		private static void myExists(object sender, NavObjectSplitter.DestinationExistsEventArgs e)
 		{
-			// Resetting to None makes the loop run at least once. Any dialog result other than the
+			// Resetting to Unspecified makes the loop run at least once. Any dialog result other than the
 			// four mapped ones asks again, so the process always gets a definite choice.
-			e.Overwrite = NavObjectSplitter.OverwriteType.None;
+			e.Overwrite = NavObjectSplitter.OverwriteType.Unspecified;
 			String prompt = string.Format(Resources.DestinationExists, Path.GetFileName(e.DestinationFile));
-			while (e.Overwrite == NavObjectSplitter.OverwriteType.None)
+			while (e.Overwrite == NavObjectSplitter.OverwriteType.Unspecified)
 			{
 				Application.DoEvents();
 				OverwriteForm.OverwriteDialogResult result = OverwriteForm.ShowModalDialog(prompt, prompt);
 				Application.DoEvents();
 				switch (result)
 				{
-					case OverwriteForm.OverwriteDialogResult.Yes: e.Overwrite = NavObjectSplitter.OverwriteType.Overwrite; break;
-					case OverwriteForm.OverwriteDialogResult.No: e.Overwrite = NavObjectSplitter.OverwriteType.Skip; break;
-					case OverwriteForm.OverwriteDialogResult.Always: e.Overwrite = NavObjectSplitter.OverwriteType.OverwriteAll; break;
-					case OverwriteForm.OverwriteDialogResult.Never: e.Overwrite = NavObjectSplitter.OverwriteType.SkipAll; break;
+					case OverwriteForm.OverwriteDialogResult.Yes: e.Overwrite = NavObjectSplitter.OverwriteType.Yes; break;
+					case OverwriteForm.OverwriteDialogResult.No: e.Overwrite = NavObjectSplitter.OverwriteType.No; break;
+					case OverwriteForm.OverwriteDialogResult.Always: e.Overwrite = NavObjectSplitter.OverwriteType.Always; break;
+					case OverwriteForm.OverwriteDialogResult.Never: e.Overwrite = NavObjectSplitter.OverwriteType.Never; break;
 				}
 			}
 		}
@@ -237,8 +237,8 @@ namespace WinNavObjectSplitter
 
 		private string GetExecutionDirectory()
 		{
-			string codeBase = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
-			codeBase = new Uri(codeBase).LocalPath;
+			string codeBase = new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
+			codeBase = Path.GetDirectoryName(codeBase);
 			return codeBase;
 		}
 
@@ -272,7 +272,7 @@ namespace WinNavObjectSplitter
 					this.process.Destination = destination.FullName;
 					this.process.FileNamingTemplate = this.comboBoxNaming.Text;
 					this.process.OperationType = NavObjectSplitter.OperationType.Split;
-					this.process.OverwriteType = NavObjectSplitter.OverwriteType.None;
+					this.process.OverwriteType = NavObjectSplitter.OverwriteType.Unspecified;
 					// Split never sorts, whatever the checkbox says.
 					this.process.SortJoinedObjects = false;
 					// When the parameters fail, the error is shown and the controls are enabled
@@ -293,7 +293,7 @@ namespace WinNavObjectSplitter
 					// Join takes no naming template, so the combo box text is ignored.
 					this.process.FileNamingTemplate = string.Empty;
 					this.process.OperationType = NavObjectSplitter.OperationType.Join;
-					this.process.OverwriteType = NavObjectSplitter.OverwriteType.None;
+					this.process.OverwriteType = NavObjectSplitter.OverwriteType.Unspecified;
 					this.process.SortJoinedObjects = this.checkBoxSortJoined.Checked;
 					if (!this.process.TestParameters(false))
 					{
