@@ -19,35 +19,29 @@ namespace WinNavObjectSplitter
         public OverwriteForm(string text, string caption)
         {
             Label labelText = new Label();
-            labelText.AutoSize = true;
-            labelText.MaximumSize = new Size(400, 0);
-            labelText.Location = new Point(12, 12);
+            labelText.Name = "labelText";
+            labelText.Bounds = new Rectangle(12, 12, 408, 48);
             labelText.Text = text;
-
-            FlowLayoutPanel panelButtons = new FlowLayoutPanel();
-            panelButtons.Dock = DockStyle.Bottom;
-            panelButtons.AutoSize = true;
-            panelButtons.FlowDirection = FlowDirection.RightToLeft;
-            panelButtons.Controls.Add(this.CreateButton("buttonNever", Resources.Never, OverwriteDialogResult.Never));
-            panelButtons.Controls.Add(this.CreateButton("buttonAlways", Resources.Always, OverwriteDialogResult.Always));
-            panelButtons.Controls.Add(this.CreateButton("buttonNo", Resources.No, OverwriteDialogResult.No));
-            panelButtons.Controls.Add(this.CreateButton("buttonYes", Resources.Yes, OverwriteDialogResult.Yes));
+            this.Controls.Add(labelText);
+            this.Controls.Add(this.CreateButton("buttonYes", Resources.Yes, OverwriteDialogResult.Yes, 102));
+            this.Controls.Add(this.CreateButton("buttonNo", Resources.No, OverwriteDialogResult.No, 183));
+            this.Controls.Add(this.CreateButton("buttonAlways", Resources.Always, OverwriteDialogResult.Always, 264));
+            this.Controls.Add(this.CreateButton("buttonNever", Resources.Never, OverwriteDialogResult.Never, 345));
 
             this.Text = caption;
+            this.ClientSize = new Size(432, 101);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MinimizeBox = false;
             this.MaximizeBox = false;
-            this.StartPosition = FormStartPosition.CenterParent;
-            this.AutoSize = true;
-            this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            this.Controls.Add(labelText);
-            this.Controls.Add(panelButtons);
+            this.ShowInTaskbar = false;
+            this.StartPosition = FormStartPosition.CenterScreen;
         }
 
-        private Button CreateButton(string name, string text, OverwriteDialogResult buttonResult)
+        private Button CreateButton(string name, string text, OverwriteDialogResult buttonResult, int left)
         {
             Button button = new Button();
             button.Name = name;
+            button.Bounds = new Rectangle(left, 66, 75, 23);
             button.Text = text;
             button.Click += delegate
             {
