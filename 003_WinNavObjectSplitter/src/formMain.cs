@@ -259,17 +259,13 @@ namespace WinNavObjectSplitter
 			// block closing during a run.
 			this.EnableControls(false);
 
-			FileSystemInfo source;
-			FileSystemInfo destination;
 			DateTime timeStart = DateTime.Now;
 
 			switch (this.processingType)
 			{
 				case ProcessingType.Split:
-					source = new FileInfo(this.CorrectPath(this.textBoxSource.Text));
-					destination = new DirectoryInfo(this.CorrectPath(this.textBoxDestination.Text));
-					this.process.Source = source.FullName;
-					this.process.Destination = destination.FullName;
+					this.process.Source = this.FullPath(this.textBoxSource.Text);
+					this.process.Destination = this.FullPath(this.textBoxDestination.Text);
 					this.process.FileNamingTemplate = this.comboBoxNaming.Text;
 					this.process.OperationType = NavObjectSplitter.OperationType.Split;
 					this.process.OverwriteType = NavObjectSplitter.OverwriteType.Unspecified;
@@ -286,10 +282,8 @@ namespace WinNavObjectSplitter
 					this.process.Split();
 					break;
 				case ProcessingType.Join:
-					source = new DirectoryInfo(this.CorrectPath(this.textBoxSource.Text));
-					destination = new FileInfo(this.CorrectPath(this.textBoxDestination.Text));
-					this.process.Source = source.FullName;
-					this.process.Destination = destination.FullName;
+					this.process.Source = this.FullPath(this.textBoxSource.Text);
+					this.process.Destination = this.FullPath(this.textBoxDestination.Text);
 					// Join takes no naming template, so the combo box text is ignored.
 					this.process.FileNamingTemplate = string.Empty;
 					this.process.OperationType = NavObjectSplitter.OperationType.Join;
@@ -321,6 +315,15 @@ namespace WinNavObjectSplitter
 			// Quotes and spaces are stripped from both ends, so a pasted ` "C:\a b\x.txt" `
 			// becomes `C:\a b\x.txt`. Inner spaces are kept.
 			return p.Trim(new char[] { '"', ' ' });
+		}
+
+		/// <summary>
+		/// An empty path stays empty, so TestParameters reports it instead of FileInfo throwing.
+		/// </summary>
+		private string FullPath(string p)
+		{
+			p = this.CorrectPath(p);
+			return p.Length == 0 ? p : Path.GetFullPath(p);
 		}
 
 		private void SetIdleStatus()
