@@ -149,9 +149,8 @@ namespace NavObjectSplitter
 						ex = new DirectoryNotFoundException(String.Format(Resource.SourceDirectoryNotFoundException, Source));
 					}
 					// For a join, the destination is a file, so its parent folder is the one that
-					// must exist.
-					string destinationDir = Path.GetDirectoryName(Destination);
-					if (!Directory.Exists(destinationDir) && this.DelegateDestinationDirectoryNotExist == null)
+					// must exist. An empty destination names no file and is reported the same way.
+					if (String.IsNullOrEmpty(Destination) || (!Directory.Exists(Path.GetDirectoryName(Destination)) && this.DelegateDestinationDirectoryNotExist == null))
 					{
 						ex = new DirectoryNotFoundException(String.Format(Resource.DestinationDirectoryNotFoundException, Destination));
 					}
@@ -230,8 +229,11 @@ namespace NavObjectSplitter
 			//store the parameters
 			this.OperationType = OperationType.Split;
 
-			//Recursive create destination path
-			RecursiveCreateDirectory(Destination);
+			//Recursive create destination path; a refused folder ends the run
+			if (!RecursiveCreateDirectory(Destination))
+			{
+				return false;
+			}
 
 			//test the parameters
 			TestParameters(true);
@@ -353,8 +355,11 @@ namespace NavObjectSplitter
 			//store the parameters
 			this.OperationType = OperationType.Join;
 
-			//Recursive create destination path
-			RecursiveCreateDirectory(Path.GetDirectoryName(Destination));
+			//Recursive create destination path; a refused folder ends the run
+			if (!RecursiveCreateDirectory(Path.GetDirectoryName(Destination)))
+			{
+				return false;
+			}
 
 			//test the parameters
 			TestParameters(true);
@@ -568,9 +573,10 @@ namespace NavObjectSplitter
 
 		/// <summary>
 		/// Walks the path one segment at a time and asks the directory delegate before creating
-		/// each missing level. It stops at the first refusal and creates nothing further.
+		/// each missing level. It stops at the first refusal, creates nothing further and returns
+		/// false, so the run ends there.
 		/// </summary>
-		private void RecursiveCreateDirectory(String directory)
+		private bool RecursiveCreateDirectory(String directory)
 		{
 			//Recursive create dest directory
 			string[] dirElements = directory.Split(Path.DirectorySeparatorChar);
@@ -602,11 +608,12 @@ namespace NavObjectSplitter
 
 					if (!e.CreateDirectory)
 					{
-						return;
+						return false;
 					}
 					Directory.CreateDirectory(curDir);
 				}
 			}
+			return true;
 		}
 
 		/// <summary>

@@ -272,14 +272,18 @@ namespace WinNavObjectSplitter
 					// Split never sorts, whatever the checkbox says.
 					this.process.SortJoinedObjects = false;
 					// When the parameters fail, the error is shown and the controls are enabled
-					// again. No timing statistic is written.
+					// again. No timing statistic is written, nor when a refused folder ends the run.
 					if (!this.process.TestParameters(false))
 					{
 						MessageBox.Show(this.process.LastError.Message, Resources.Error);
 						this.EnableControls(true);
 						return;
 					}
-					this.process.Split();
+					if (!this.process.Split())
+					{
+						this.EnableControls(true);
+						return;
+					}
 					break;
 				case ProcessingType.Join:
 					this.process.Source = this.FullPath(this.textBoxSource.Text);
@@ -295,7 +299,11 @@ namespace WinNavObjectSplitter
 						this.EnableControls(true);
 						return;
 					}
-					this.process.Join();
+					if (!this.process.Join())
+					{
+						this.EnableControls(true);
+						return;
+					}
 
 					break;
 			}

@@ -146,6 +146,23 @@ namespace NavObjectSplitter.Tests
         }
 
         [Fact]
+        public void A_refused_destination_folder_ends_split_and_join_with_nothing_written()
+        {
+            using (var nav = new NavText())
+            {
+                string source = nav.Write("export.txt", Table18);
+                nav.Write("in/a.txt", Codeunit80);
+                var process = new Process(null, null, (sender, e) => e.CreateDirectory = false) { FileNamingTemplate = "{id}.txt" };
+
+                Assert.False(process.Split(source, nav.In("new/deeper")));
+                Assert.False(process.Join(nav.In("in"), nav.In("new/all.txt")));
+
+                Assert.Equal(new[] { "export.txt", "in" }, Directory.GetFileSystemEntries(nav.Folder).Select(Path.GetFileName).OrderBy(name => name, StringComparer.Ordinal));
+                Assert.Equal(new[] { "a.txt" }, FileNames(nav.In("in")));
+            }
+        }
+
+        [Fact]
         public void TestParameters_reports_the_failing_parameter_through_LastError()
         {
             using (var nav = new NavText())
@@ -171,6 +188,13 @@ namespace NavObjectSplitter.Tests
                 process.Destination = nav.In("nowhere/all.txt");
                 Assert.False(process.TestParameters(false));
                 Assert.Equal(string.Format(Resource.DestinationDirectoryNotFoundException, process.Destination), process.LastError.Message);
+
+                // The window leaves an empty destination empty and has a directory delegate set.
+                process.Source = nav.Folder;
+                process.Destination = "";
+                process.DelegateDestinationDirectoryNotExist = (sender, e) => e.CreateDirectory = true;
+                Assert.False(process.TestParameters(false));
+                Assert.Equal(string.Format(Resource.DestinationDirectoryNotFoundException, ""), process.LastError.Message);
             }
         }
 
