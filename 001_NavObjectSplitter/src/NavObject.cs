@@ -44,13 +44,11 @@ namespace NavObjectSplitter
 		/// <param name="objectText"></param>
 		private void ParseObjectTag(Configuration config, String objectText)
 		{
-			// The first line is everything before the first CRLF. Text that has no CRLF makes
-			// IndexOf return -1, and Substring then throws.
-			String firstLine = objectText.Substring(0, objectText.IndexOf("\r\n"));
 			Match match;
 
-			//ParseForProperty for each regular expression in the configuration
-			match = GetRegexMatch(firstLine, config.ObjectRegularExpressions);
+			//ParseForProperty for each regular expression in the configuration; the expressions
+			//are multiline, so the header is the first matching line and lines ahead of it are skipped
+			match = GetRegexMatch(objectText, config.ObjectRegularExpressions);
 			// Without a match, the id, type and name keep their defaults and no timestamp or
 			// version is set.
 			if (match == null)

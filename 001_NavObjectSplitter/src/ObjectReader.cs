@@ -92,10 +92,9 @@ namespace NavObjectSplitter
                     // Restarting the count means the 100-line check below only guards the start of
                     // a file that has no header yet.
                     lineNumber = 0;
-                    hasObjectTag = true;
-                    // An empty buffer means this header is the file's first, so there is nothing
-                    // to return yet.
-                    if (objectText.Length > 0)
+                    // Before the file's first header there is nothing to return yet: lines ahead
+                    // of it stay in the buffer and belong to the first object.
+                    if (hasObjectTag && objectText.Length > 0)
                     {
                         NavObject navObject = new NavObject(objectText.ToString(), Config, metadataOnly);
                         navObject.Filename = Filename;
@@ -104,6 +103,7 @@ namespace NavObjectSplitter
                         CurrentPosition = stream.Position;
                         return navObject;
                     }
+                    hasObjectTag = true;
                 }
                 // NAV object text ends its lines with CRLF, whatever the platform's line break.
                 objectText.Append(line).Append("\r\n");

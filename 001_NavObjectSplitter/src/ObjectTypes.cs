@@ -40,9 +40,11 @@ namespace NavObjectSplitter
             {
                 returnString.AppendFormat("{0},", objectType.Key);
             }
-            // An empty dictionary makes the length -1 here, which throws; otherwise this drops the
-            // trailing comma.
-            returnString = returnString.Remove(returnString.Length - 1, 1);
+            // Drops the trailing comma; an empty dictionary has none and gives an empty string.
+            if (returnString.Length > 0)
+            {
+                returnString = returnString.Remove(returnString.Length - 1, 1);
+            }
             return returnString.ToString();
         }
     }

@@ -278,9 +278,9 @@ namespace NavObjectSplitter
 						e.ProcessingType = this.OperationType;
 						e.DestinationFile = destination;
 
-						// Called only when the file exists and no sticky answer is set, so a
-						// missing DelegateDestinationExists fails only at that point.
-						DelegateDestinationExists(this, e);
+						// Asked only when the file exists and no sticky answer is set. Without a
+						// DelegateDestinationExists the answer stays Unspecified and the file is kept.
+						DelegateDestinationExists?.Invoke(this, e);
 						this.OverwriteType = e.Overwrite;
 					}
 				}
@@ -385,8 +385,8 @@ namespace NavObjectSplitter
 			//1. read the NavObject, and store the NavObject to the sortedNavObjectDictionary
 			foreach(FileInfo file in files)
 			{
-				//reset the curnavObject object
-				NavObject curnavObject = null;
+				//reset the curnavObject object; an empty file leaves it empty for the progress
+				NavObject curnavObject = new NavObject();
 
 				//read the content of the NAV Object file
 				if (this.SortJoinedObjects)
@@ -465,7 +465,7 @@ namespace NavObjectSplitter
 						e.ProcessingType = this.OperationType;
 						e.DestinationFile = Destination;
 
-						DelegateDestinationExists(this, e);
+						DelegateDestinationExists?.Invoke(this, e);
 						this.OverwriteType = e.Overwrite;
 					}
 				}
@@ -578,16 +578,16 @@ namespace NavObjectSplitter
 		/// </summary>
 		private bool RecursiveCreateDirectory(String directory)
 		{
-			//Recursive create dest directory
-			string[] dirElements = directory.Split(Path.DirectorySeparatorChar);
 			// Starts at the root, so an absolute path stays absolute once split; "" has no root.
 			string curDir = directory.Length > 0 ? Path.GetPathRoot(directory) : String.Empty;
+			//Recursive create dest directory; the root itself ("/", "C:\", "\\server\share") is not split
+			string[] dirElements = directory.Substring(curDir.Length).Split(Path.DirectorySeparatorChar);
 
 			DestinationDirectoryNotExistEventArgs e = new DestinationDirectoryNotExistEventArgs();
 
 			foreach (String element in dirElements)
 			{
-				// The root's empty part, a doubled or trailing separator and a bare file name's "" add nothing.
+				// A doubled or trailing separator and a bare file name's "" add nothing.
 				if (element.Length == 0)
 				{
 					continue;
@@ -682,16 +682,16 @@ namespace NavObjectSplitter
 					}
 					break;
 				case "date":
-					// The null default applies only to direct callers; from a template an omitted
-					// format is an empty string, which formats a date with the general pattern.
-					if (format == null)
+					// A format left out, null from direct callers or "" from a template, gives the
+					// short date.
+					if (String.IsNullOrEmpty(format))
 					{
 						format = "d";
 					}
 					result = objectTimestamp.Date.ToString(format, cultureInfo);
 					break;
 				case "time":
-					if (format == null)
+					if (String.IsNullOrEmpty(format))
 					{
 						format = "t";
 					}

@@ -24,14 +24,15 @@ namespace NavObjectSplitter.Tests
         {
             using (var nav = new NavText())
             {
-                string source = nav.Write("export.txt", Table18, Codeunit80, Page21);
+                // A line ahead of the first header belongs to the first object.
+                string source = nav.Write("export.txt", "\r\n", Table18, Codeunit80, Page21);
                 Directory.CreateDirectory(nav.In("out"));
                 var process = new Process { FileNamingTemplate = "{type}_{id:0000000000}.txt" };
 
                 Assert.True(process.Split(source, nav.In("out")));
 
                 Assert.Equal(new[] { "codeunit_0000000080.txt", "page_0000000021.txt", "table_0000000018.txt" }, FileNames(nav.In("out")));
-                Assert.Equal(Table18, File.ReadAllText(nav.In("out/table_0000000018.txt")));
+                Assert.Equal("\r\n" + Table18, File.ReadAllText(nav.In("out/table_0000000018.txt")));
                 Assert.Equal(Codeunit80, File.ReadAllText(nav.In("out/codeunit_0000000080.txt")));
                 Assert.Equal(Page21, File.ReadAllText(nav.In("out/page_0000000021.txt")));
             }
@@ -59,6 +60,7 @@ namespace NavObjectSplitter.Tests
             {
                 nav.Write("in/a.txt", Table18, Codeunit80, Page21, Table3);
                 nav.Write("in/b.txt", Page21);
+                nav.Write("in/empty.txt");
                 var percents = new List<short>();
                 var process = new Process((sender, e) => percents.Add(e.CurrentPercent), null, null) { SortJoinedObjects = true };
 
@@ -112,6 +114,23 @@ namespace NavObjectSplitter.Tests
                 Assert.Equal(questions, asked);
                 Assert.Equal(overwritten ? Table18 : "old", File.ReadAllText(nav.In("out/table_0000000018.txt")));
                 Assert.Equal(overwritten ? Codeunit80 : "old", File.ReadAllText(nav.In("out/codeunit_0000000080.txt")));
+            }
+        }
+
+        [Fact]
+        public void Without_a_destination_listener_existing_files_are_kept()
+        {
+            using (var nav = new NavText())
+            {
+                string source = nav.Write("export.txt", Table18);
+                nav.Write("out/18.txt", "old");
+                var process = new Process { FileNamingTemplate = "{id}.txt" };
+
+                Assert.True(process.Split(source, nav.In("out")));
+                Assert.True(process.Join(nav.In("out"), nav.In("export.txt")));
+
+                Assert.Equal("old", File.ReadAllText(nav.In("out/18.txt")));
+                Assert.Equal(Table18, File.ReadAllText(source));
             }
         }
 
