@@ -70,6 +70,23 @@ namespace NavObjectSplitter.Tests
         }
 
         [Fact]
+        public void Existing_files_are_asked_about_until_the_input_ends()
+        {
+            using (var nav = new NavText())
+            {
+                nav.Write("export.txt", ProcessTests.Table18, ProcessTests.Codeunit80);
+                nav.Write("out/table_0000000018.txt", "old");
+                nav.Write("out/codeunit_0000000080.txt", "old");
+
+                var run = Run(nav.Folder, "T\n", "-source", "export.txt", "-destination", "out", "-operation", "split");
+
+                Assert.Equal(0, run.Item1);
+                Assert.Equal(ProcessTests.Table18, File.ReadAllText(nav.In("out/table_0000000018.txt")));
+                Assert.Equal("old", File.ReadAllText(nav.In("out/codeunit_0000000080.txt")));
+            }
+        }
+
+        [Fact]
         public void Help_lists_the_parameters()
         {
             var run = Run(Path.GetTempPath(), "", "/help");

@@ -118,12 +118,13 @@ namespace NavObjectSplitterConsole
 
         /// <summary>
         /// The value is checked before the base is called, so a rejected value leaves Specified
-        /// false. The accepted value keeps the casing the user typed.
+        /// false. The accepted value keeps the casing the user typed. Without a list of allowed
+        /// values any value is accepted.
         /// </summary>
         public override void SetValue(string newValue)
         {
-            bool isAllowed = false;
-            foreach ( string val in allowedValues )
+            bool isAllowed = allowedValues == null;
+            foreach ( string val in allowedValues ?? new string[0] )
             {
                 if ( newValue.ToLower() == val.ToLower()  )
                 {

@@ -99,11 +99,12 @@ namespace NavObjectSplitterConsole
                 // Generate processing status and/or statistics
                 Console.WriteLine();
                 // The rate is files per second, from the elapsed milliseconds. Example: 500 files
-                // in 250 ms gives 500 * 1000 / 250 = 2000.
+                // in 250 ms gives 500 * 1000 / 250 = 2000. A run shorter than the clock's step
+                // counts as 1 ms.
                 Console.WriteLine(  Resource.ProcessingStatistic,
                                         process.NumberOfFiles,
                                         Math.Round(duration.TotalMilliseconds, 0),
-                                        Math.Round(process.NumberOfFiles * 1000 / duration.TotalMilliseconds , 0));
+                                        Math.Round(process.NumberOfFiles * 1000 / Math.Max(duration.TotalMilliseconds, 1) , 0));
 
                 return 0; // Normal end
             }
@@ -219,9 +220,11 @@ namespace NavObjectSplitterConsole
             // Create question
             string s = String.Format(Resource.DestinationExists + " ", Path.GetFileName(e.DestinationFile));
 
-            // Save cursor position
+            // Save cursor position; two line breaks make room for the question, scrolling the
+            // buffer when the cursor is on one of its last lines
             int saveCursorLeft = Console.CursorLeft;
-            int saveCursorTop = Console.CursorTop;
+            Console.Write("\n\n");
+            int saveCursorTop = Console.CursorTop - 2;
 
             // Clear the Line
             Console.SetCursorPosition(0, saveCursorTop + 1);
@@ -235,7 +238,8 @@ namespace NavObjectSplitterConsole
 
 
             // The loop repeats until one of the four answer keys is entered. Any other input asks
-            // again without a new prompt.
+            // again without a new prompt. Once the input has ended, no answer can come, and the
+            // file and the rest are kept as with Never.
             while (e.Overwrite == OverwriteType.Unspecified)
             {
                 inputLine = Console.ReadLine();
@@ -258,6 +262,10 @@ namespace NavObjectSplitterConsole
                     {
                         e.Overwrite = OverwriteType.Never;
                     }
+                }
+                else
+                {
+                    e.Overwrite = OverwriteType.Never;
                 }
             }
 
