@@ -255,67 +255,68 @@ namespace WinNavObjectSplitter
 
 		private void Execute()
 		{
-			// The panel is disabled until the run ends. FormClosing reads panelWindow.Enabled to
-			// block closing during a run.
+			// The panel is disabled until the run ends, also when it ends in an exception.
+			// FormClosing reads panelWindow.Enabled to block closing during a run.
 			this.EnableControls(false);
-
-			DateTime timeStart = DateTime.Now;
-
-			switch (this.processingType)
+			try
 			{
-				case ProcessingType.Split:
-					this.process.Source = this.FullPath(this.textBoxSource.Text);
-					this.process.Destination = this.FullPath(this.textBoxDestination.Text);
-					this.process.FileNamingTemplate = this.comboBoxNaming.Text;
-					this.process.OperationType = NavObjectSplitter.OperationType.Split;
-					this.process.OverwriteType = NavObjectSplitter.OverwriteType.Unspecified;
-					// Split never sorts, whatever the checkbox says.
-					this.process.SortJoinedObjects = false;
-					// When the parameters fail, the error is shown and the controls are enabled
-					// again. No timing statistic is written, nor when a refused folder ends the run.
-					if (!this.process.TestParameters(false))
-					{
-						MessageBox.Show(this.process.LastError.Message, Resources.Error);
-						this.EnableControls(true);
-						return;
-					}
-					if (!this.process.Split())
-					{
-						this.EnableControls(true);
-						return;
-					}
-					break;
-				case ProcessingType.Join:
-					this.process.Source = this.FullPath(this.textBoxSource.Text);
-					this.process.Destination = this.FullPath(this.textBoxDestination.Text);
-					// Join takes no naming template, so the combo box text is ignored.
-					this.process.FileNamingTemplate = string.Empty;
-					this.process.OperationType = NavObjectSplitter.OperationType.Join;
-					this.process.OverwriteType = NavObjectSplitter.OverwriteType.Unspecified;
-					this.process.SortJoinedObjects = this.checkBoxSortJoined.Checked;
-					if (!this.process.TestParameters(false))
-					{
-						MessageBox.Show(this.process.LastError.Message, Resources.Error);
-						this.EnableControls(true);
-						return;
-					}
-					if (!this.process.Join())
-					{
-						this.EnableControls(true);
-						return;
-					}
+				DateTime timeStart = DateTime.Now;
 
-					break;
+				switch (this.processingType)
+				{
+					case ProcessingType.Split:
+						this.process.Source = this.FullPath(this.textBoxSource.Text);
+						this.process.Destination = this.FullPath(this.textBoxDestination.Text);
+						this.process.FileNamingTemplate = this.comboBoxNaming.Text;
+						this.process.OperationType = NavObjectSplitter.OperationType.Split;
+						this.process.OverwriteType = NavObjectSplitter.OverwriteType.Unspecified;
+						// Split never sorts, whatever the checkbox says.
+						this.process.SortJoinedObjects = false;
+						// When the parameters fail, the error is shown and the controls are enabled
+						// again. No timing statistic is written, nor when a refused folder ends the run.
+						if (!this.process.TestParameters(false))
+						{
+							MessageBox.Show(this.process.LastError.Message, Resources.Error);
+							return;
+						}
+						if (!this.process.Split())
+						{
+							return;
+						}
+						break;
+					case ProcessingType.Join:
+						this.process.Source = this.FullPath(this.textBoxSource.Text);
+						this.process.Destination = this.FullPath(this.textBoxDestination.Text);
+						// Join takes no naming template, so the combo box text is ignored.
+						this.process.FileNamingTemplate = string.Empty;
+						this.process.OperationType = NavObjectSplitter.OperationType.Join;
+						this.process.OverwriteType = NavObjectSplitter.OverwriteType.Unspecified;
+						this.process.SortJoinedObjects = this.checkBoxSortJoined.Checked;
+						if (!this.process.TestParameters(false))
+						{
+							MessageBox.Show(this.process.LastError.Message, Resources.Error);
+							return;
+						}
+						if (!this.process.Join())
+						{
+							return;
+						}
+
+						break;
+				}
+				DateTime timeStop = DateTime.Now;
+				TimeSpan timeElapsed = timeStop - timeStart;
+
+				// Rate is files per second, from milliseconds: 50 files in 2000 ms gives 50*1000/2000
+				// = 25. A run shorter than the clock's step counts as 1 ms.
+				this.toolStripStatusLabel.Text = String.Format(Resources.ProcessingStatistic, this.process.NumberOfFiles, Math.Round(timeElapsed.TotalMilliseconds, 0), Math.Round((this.process.NumberOfFiles * 1000L) / Math.Max(timeElapsed.TotalMilliseconds, 1), 0));
+
+				this.SetIdleStatus();
 			}
-			DateTime timeStop = DateTime.Now;
-			TimeSpan timeElapsed = timeStop - timeStart;
-
-			// Rate is files per second, from milliseconds: 50 files in 2000 ms gives 50*1000/2000
-			// = 25.
-			this.toolStripStatusLabel.Text = String.Format(Resources.ProcessingStatistic, this.process.NumberOfFiles, Math.Round(timeElapsed.TotalMilliseconds, 0), Math.Round((this.process.NumberOfFiles * 1000L) / timeElapsed.TotalMilliseconds, 0));
-
-			this.EnableControls(true);
-			this.SetIdleStatus();
+			finally
+			{
+				this.EnableControls(true);
+			}
 		}
 
 		private string CorrectPath(string p)
@@ -513,8 +514,10 @@ namespace WinNavObjectSplitter
 		private void About()
 		{
 			this.ClearStatus(true);
-			AboutForm aboutForm = new AboutForm();
-			aboutForm.ShowDialog();
+			using (AboutForm aboutForm = new AboutForm())
+			{
+				aboutForm.ShowDialog();
+			}
 		}
 
 		/// <summary>

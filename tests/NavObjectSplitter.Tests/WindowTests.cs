@@ -30,5 +30,22 @@ namespace NavObjectSplitter.Tests
                 Assert.True(window.Controls.Find("panelWindow", true)[0].Enabled);
             }
         }
+
+        [Fact]
+        public void A_run_that_throws_gives_the_controls_back()
+        {
+            using (new ConfigFileBackup())
+            using (var nav = new NavText())
+            using (var window = new WinNavObjectSplitter.formMain())
+            {
+                window.Show();
+
+                window.Controls.Find("textBoxSource", true)[0].Text = nav.Write("export.txt", "just text\r\n");
+                window.Controls.Find("textBoxDestination", true)[0].Text = nav.Folder;
+                Assert.Throws<NavObjectSplitterException>(() => ((Button)window.Controls.Find("buttonExecute", true)[0]).PerformClick());
+
+                Assert.True(window.Controls.Find("panelWindow", true)[0].Enabled);
+            }
+        }
     }
 }
