@@ -593,12 +593,6 @@ namespace NavObjectSplitter
 					continue;
 				}
 				curDir = Path.Combine(curDir, element);
-				// Path.Combine("", "C:") yields "C:", which means the current folder on that
-				// drive, so a separator is added to root it.
-				if (curDir.EndsWith(Path.VolumeSeparatorChar.ToString()))
-				{
-					curDir += Path.DirectorySeparatorChar;
-				}
 
 				//check if the curDir exists and create if it's not existing
 				if ((!Directory.Exists(curDir))&&(this.DelegateDestinationDirectoryNotExist != null))
