@@ -51,9 +51,9 @@ namespace WinNavObjectSplitter
 		private Panel panelWindow;
 
 		/// <summary>
-		/// The steps run in a fixed order: LoadConfiguration creates the process, which line 64
-		/// reads and lines 69-71 write to. SplitJoinChanged then sets the processing type from the
-		/// radio buttons.
+		/// The steps run in a fixed order: LoadConfiguration creates the process, whose settings
+		/// fill the sort check box and which takes the delegates below. SplitJoinChanged then sets
+		/// the processing type from the radio buttons.
 		/// </summary>
 		public formMain()
 		{
@@ -64,12 +64,9 @@ namespace WinNavObjectSplitter
 			this.processingType = ProcessingType.Split;
 			this.checkBoxSortJoined.Checked = process.Configuration.SortJoined;
 			SplitJoinChanged();
-			NavObjectSplitter.Process.ProgressDelegate delegateProgress = new NavObjectSplitter.Process.ProgressDelegate(myProgress);
-			NavObjectSplitter.Process.DestinationExistsDelegate delegateExists = new NavObjectSplitter.Process.DestinationExistsDelegate(myExists);
-			NavObjectSplitter.Process.DestinationDirectoryNotExistDelegate delegateDirectoryNotExist = new NavObjectSplitter.Process.DestinationDirectoryNotExistDelegate(myDestDirectoryNotExist);
-			this.process.DelegateProgress = delegateProgress;
-			this.process.DelegateDestinationExists = delegateExists;
-			this.process.DelegateDestinationDirectoryNotExist = delegateDirectoryNotExist;
+			this.process.DelegateProgress = myProgress;
+			this.process.DelegateDestinationExists = myExists;
+			this.process.DelegateDestinationDirectoryNotExist = myDestDirectoryNotExist;
 		}
 
 		private void myProgress(object sender, NavObjectSplitter.ProgressEventArgs e)
@@ -98,7 +95,7 @@ namespace WinNavObjectSplitter
 			// value follows only the working phase, on a 0-100 scale.
 			if (e.ProgressState == NavObjectSplitter.ProgressState.Working || e.SortJoinedObjects)
 			{
-				toolStripProgressBar.Value = (int)e.CurrentPercent;
+				toolStripProgressBar.Value = e.CurrentPercent;
 				if (e.ProgressState == NavObjectSplitter.ProgressState.Working)
 				{
 					if (Windows7Integration.RunningOnWin7)
