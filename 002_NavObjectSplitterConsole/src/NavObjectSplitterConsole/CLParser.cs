@@ -70,8 +70,8 @@ namespace NavObjectSplitterConsole
         /// </summary>
         public new int Value { get; private set; }
 
-        private int minValue = -2147483648;
-        private int maxValue =  2147483647;
+        private int minValue = Int32.MinValue;
+        private int maxValue = Int32.MaxValue;
 
         public CLParserInteger(string name, bool required, string helpMessage) : base(name, required, helpMessage) { }
         public CLParserInteger(string name, bool required, string helpMessage, bool allowParameterRequest) : base(name, required, helpMessage, allowParameterRequest) { }

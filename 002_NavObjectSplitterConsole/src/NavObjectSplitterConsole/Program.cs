@@ -4,7 +4,6 @@ using System.IO;
 namespace NavObjectSplitterConsole
 {
     using NavObjectSplitter;
-    using System;
 
     class Program
     {
@@ -123,13 +122,9 @@ namespace NavObjectSplitterConsole
         private static void Split(Process process, CLParserConsole commandLine)
         {
             // Delegate methods
-            Process.ProgressDelegate MyProgress = new Process.ProgressDelegate(myProgress);
-            Process.DestinationExistsDelegate MyExists = new Process.DestinationExistsDelegate(myExists);
-            Process.DestinationDirectoryNotExistDelegate MyDestDirectoryNotExist = new Process.DestinationDirectoryNotExistDelegate(myDestDirectoryNotExist);
-
-            process.DelegateProgress = MyProgress;
-            process.DelegateDestinationExists = MyExists;
-            process.DelegateDestinationDirectoryNotExist = MyDestDirectoryNotExist;
+            process.DelegateProgress = myProgress;
+            process.DelegateDestinationExists = myExists;
+            process.DelegateDestinationDirectoryNotExist = myDestDirectoryNotExist;
 
 
             process.Source = commandLine[sourceName].Value;
@@ -150,13 +145,9 @@ namespace NavObjectSplitterConsole
         private static void Join(Process process, CLParserConsole commandLine)
         {
             // Delegate methods
-            Process.ProgressDelegate MyProgress = new Process.ProgressDelegate(myProgress);
-            Process.DestinationExistsDelegate MyExists = new Process.DestinationExistsDelegate(myExists);
-            Process.DestinationDirectoryNotExistDelegate MyDestDirectoryNotExist = new Process.DestinationDirectoryNotExistDelegate(myDestDirectoryNotExist);
-
-            process.DelegateProgress = MyProgress;
-            process.DelegateDestinationExists = MyExists;
-            process.DelegateDestinationDirectoryNotExist = MyDestDirectoryNotExist;
+            process.DelegateProgress = myProgress;
+            process.DelegateDestinationExists = myExists;
+            process.DelegateDestinationDirectoryNotExist = myDestDirectoryNotExist;
 
             process.Source = commandLine[sourceName].Value;
             process.Destination = commandLine[destinationName].Value;
