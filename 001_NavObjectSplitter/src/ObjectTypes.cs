@@ -24,7 +24,7 @@ namespace NavObjectSplitter
             returnObjectType = null;
             foreach (KeyValuePair<string, int> objectType in this)
             {
-                if (objectType.Key.ToString().ToLowerInvariant() == objectTypeToParse.ToLowerInvariant())
+                if (objectType.Key.ToLowerInvariant() == objectTypeToParse.ToLowerInvariant())
                 {
                     returnObjectType = objectType.Key;
                     return true;
