@@ -410,7 +410,6 @@ namespace NavObjectSplitter
 				{
 					// Without sorting, an empty NavObject stands for the whole file, so all its
 					// objects share one slot in the list.
-					curnavObject = new NavObject();
 					curnavObject.Filename = file.FullName;
 					sortedObjectList.Add(curnavObject);
 				}
